@@ -60,12 +60,11 @@ public class CarCamera : MonoBehaviour {
 			transform.localPosition = _carObject.GetComponent<CarMain>()._driverPosition;
 			transform.localRotation = Quaternion.Euler(_carObject.GetComponent<CarMain>()._driverCamRotation);
 			break;
-		// Only the position is set here, so the local rotation carries over from whichever view
-		// was shown before.
 		case 3:
 			//ボンネット視点
 			transform.parent = _carObject.transform;
 			transform.localPosition = _carObject.GetComponent<CarMain>()._bonnetPosition;
+			transform.localRotation = Quaternion.Euler(_carObject.GetComponent<CarMain>()._bonnetCamRotation);
 			break;
 		}
 	}
