@@ -97,7 +97,8 @@ public static class Player
 			{
 				return unknown(line);
 			}
-			Input.gyro.rotationRate = new Vector3(0f, 0f, value);
+			//傾けたまま持つ: 重力の横向きの成分が-Z
+			Input.gyro.gravity = new Vector3(-value, -(float)Math.Sqrt(Math.Max(0f, 1f - value * value)), 0f);
 			break;
 		case "key":
 			if(name != "escape")

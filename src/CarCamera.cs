@@ -42,9 +42,9 @@ public class CarCamera : MonoBehaviour {
 			transform.parent = null;
 			Vector3 targetPosition = _carObject.transform.position;
 			targetPosition.y += _offsetPosition.y;
-			// Moves 5% of the remaining distance each physics step, so the chase view trails the
-			// car and eases in.
-			transform.position = Vector3.Lerp(transform.position, targetPosition, 0.05f);
+			// Moves _smoothing × deltaTime of the remaining distance each physics step (10% at 5 and
+			// 0.02 s), so the chase view trails the car and eases in.
+			transform.position = Vector3.Lerp(transform.position, targetPosition, _smoothing * Time.deltaTime);
 			transform.LookAt(_carObject.transform.position);
 			//見下ろす角度を制限
 			if(transform.rotation.eulerAngles.x > 30f)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -192,9 +193,9 @@ public class CarMain : MonoBehaviour {
 		if(!GameObject.FindGameObjectWithTag(ApplicationDefine.TAG_RACE_CONTROLLER).GetComponent<RaceController>()._isRaceFinish){
 			foreach(GameObject obj in _wheelObject)
 			{
-				// All wheel models spin at the first front collider's rpm, at rpm × 60 degrees per
-				// second: 100 rpm gives 6000°/s. _frontWheel must not be empty.
-				obj.transform.Rotate( Vector3.right * _frontWheel[0].GetComponent<WheelCollider>().rpm * 60f * Time.deltaTime);
+				// All wheel models spin at the first front collider's rpm, at rpm × 6 degrees per
+				// second: 100 rpm gives 600°/s. _frontWheel must not be empty.
+				obj.transform.Rotate( Vector3.right * _frontWheel[0].GetComponent<WheelCollider>().rpm * 6f * Time.deltaTime);
 			}
 
 			switch(_steerType)
@@ -212,11 +213,13 @@ public class CarMain : MonoBehaviour {
 				break;
 			case SteerType.Device:
 				//gyro
+				// The tilt is read from gravity's sideways part, so it holds while the phone is held
+				// still. Tilting left (counterclockwise) makes gravity.x negative and steers left.
 				Input.gyro.enabled = true;
 				Vector3 camRotate = Camera.main.transform.rotation.eulerAngles;
-				camRotate.z = Input.gyro.rotationRate.z * _steerAngleMax;
+				camRotate.z = -Input.gyro.gravity.x * _steerAngleMax;
 				Camera.main.transform.rotation = Quaternion.Euler(camRotate);
-				this.setSteer(Input.gyro.rotationRate.z * -1);
+				this.setSteer(Input.gyro.gravity.x);
 				break;
 			}
 
@@ -253,9 +256,8 @@ public class CarMain : MonoBehaviour {
 
 				if(_driveSystem == DriveSystem.FourWD)
 				{
-					//フロントとリア
-					addMortorTorque(_frontWheel);
-					addMortorTorque(_rearWheel);
+					//フロントとリア(1フレームに1回だけ加算)
+					addMortorTorque(_frontWheel.Concat(_rearWheel).ToArray());
 				}
 
 				//ブレーキ解除
@@ -285,9 +287,8 @@ public class CarMain : MonoBehaviour {
 			case PedalStatus.Brake:
 				this._brakeLamp.renderer.material.color = _brakeColor;
 				
-				//それぞれブレーキ
-				addBrakeTorque(_frontWheel);
-				addBrakeTorque(_rearWheel);
+				//それぞれブレーキ(1フレームに1回だけ加算)
+				addBrakeTorque(_frontWheel.Concat(_rearWheel).ToArray());
 				
 				//消す
 				foreach(GameObject f in _frontWheel)
@@ -661,8 +662,9 @@ public class CarMain : MonoBehaviour {
 	//現在の速度を計算
 	private float calcNowSpeed()
 	{
-		// Each wheel gives rpm × 60 / radius / 1000 × 10: 500 rpm at radius 0.5 gives 600. The sum
-		// is always divided by 4, so the result is an average only with four wheels in total.
+		// Each wheel gives rpm × circumference (2π × radius, m) × 60 / 1000 in km/h: 500 rpm at
+		// radius 0.5 gives 94.2. The sum is always divided by 4, so the result is an average only
+		// with four wheels in total.
 		float tmpSpeed = 0f;
 
 		//タイヤ一つずつ計算
@@ -670,15 +672,15 @@ public class CarMain : MonoBehaviour {
 		{
 			WheelCollider tmpWheel = wheel.GetComponent<WheelCollider>();
 			tmpSpeed += (tmpWheel.rpm * 60.0f
-			          / tmpWheel.radius
-			          / 1000f )* 10.0f;
+			          * 2f * Mathf.PI * tmpWheel.radius
+			          / 1000f );
 		}
 		foreach(GameObject wheel in _rearWheel)
 		{
 			WheelCollider tmpWheel = wheel.GetComponent<WheelCollider>();
 			tmpSpeed += (tmpWheel.rpm * 60.0f
-			          / tmpWheel.radius
-			          / 1000f )* 10.0f;
+			          * 2f * Mathf.PI * tmpWheel.radius
+			          / 1000f );
 		}
 		
 		return tmpSpeed / 4;

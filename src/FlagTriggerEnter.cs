@@ -14,13 +14,19 @@ public class FlagTriggerEnter : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col)
 	{
-		// Any collider entering overwrites the flag, so a collider without the tag clears it.
-		_isHit = col.gameObject.CompareTag(_targetTag);
+		// Only a collider with the tag sets the flag; others leave it as it is.
+		if(col.gameObject.CompareTag(_targetTag))
+		{
+			_isHit = true;
+		}
 	}
 	void OnTriggerExit(Collider col)
 	{
-		// Any collider leaving clears the flag, whatever its tag.
-		_isHit = false;
+		// Only a collider with the tag leaving clears the flag.
+		if(col.gameObject.CompareTag(_targetTag))
+		{
+			_isHit = false;
+		}
 	}
 
 	//ぶつかっているかどうか

@@ -91,6 +91,9 @@ public class JobTests : SceneTest
 	{
 		run("tap device", "tilt 0.5");
 		Assert.Equal(-15f, steer);
+		//傾けたまま持っていれば切れ角も保つ
+		run("wait 10");
+		Assert.Equal(-15f, steer);
 		Assert.Equal(15f, Camera.main.transform.rotation.eulerAngles.z, 3);
 	}
 
@@ -114,7 +117,7 @@ public class JobTests : SceneTest
 			run("wait 1");
 		}
 		Assert.Equal(3f, pitch);
-		run("wait 60");
+		run("wait 250");
 		Assert.True(gear >= 3 && pitch < 3f);
 		run("release accel", "press brake");
 		for(int g = gear; gear == g; )
@@ -173,7 +176,7 @@ public class JobTests : SceneTest
 		float kmh = 0f;
 		for(int i = 0; i < 4; i++)
 		{
-			kmh += wheel(i).rpm * 60f / wheel(i).radius / 1000f * 10f / 4f;
+			kmh += wheel(i).rpm * 2f * Mathf.PI * wheel(i).radius * 60f / 1000f / 4f;
 		}
 		Assert.Equal(((int)kmh).ToString(), text("SpeedText"));
 		float rate = 1f + kmh / 20f;
@@ -188,8 +191,9 @@ public class JobTests : SceneTest
 		Transform camera = Camera.main.transform;
 		near(car._normalCamPosition, camera.position);
 		run("tap camera");
-		near(new Vector3(0f, 3f, -6.65f), camera.position);
-		Assert.Equal(24.28f, camera.rotation.eulerAngles.x, 1);
+		//_smoothing 5 × 0.02秒で残りの10%
+		near(new Vector3(0f, 3f, -6.3f), camera.position);
+		Assert.Equal(25.46f, camera.rotation.eulerAngles.x, 1);
 		run("wait 60");
 		Assert.Equal(30f, camera.rotation.eulerAngles.x, 3);
 		run("tap camera");
@@ -221,7 +225,12 @@ public class JobTests : SceneTest
 	{
 		run("offtrack 3");
 		Assert.False(shown("CanvasOffTheTrack"));
-		run("offtrack");
+		//地面に触れたまま他のコライダーが出入りしてもはずれない
+		GameObject[] triggers = car.GetComponent<CheckOffTheTrack>()._triggers;
+		triggers[0].SendMessage("OnTriggerEnter", GameObject.Find("Goal").GetComponent<Collider>());
+		triggers[0].SendMessage("OnTriggerExit", GameObject.Find("Goal").GetComponent<Collider>());
+		triggers[3].SendMessage("OnTriggerEnter", GameObject.Find("Ground").GetComponent<Collider>());
+		run("wait 1");
 		Assert.True(shown("CanvasOffTheTrack"));
 		string time = text("RaceTime");
 		run("wait 5", "goal");

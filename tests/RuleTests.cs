@@ -11,7 +11,7 @@ public class RuleTests : SceneTest
 		run("tap shiftup", "press accel");
 		Assert.Equal(50f, wheel(0).motorTorque);
 		//1速の最高速度を超えると毎フレーム0から(タコメーターは3で止まる)
-		run("tap shiftdown", "wait 150");
+		run("tap shiftdown", "wait 350");
 		Assert.True(speed > 40);
 		Assert.Equal(5f, wheel(0).motorTorque);
 		Assert.Equal(3f, pitch);
@@ -20,17 +20,9 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void OffTrackOnlyWhileEveryTriggerHitsTheGround()
 	{
-		GameObject[] triggers = car.GetComponent<CheckOffTheTrack>()._triggers;
-		Collider goal = GameObject.Find("Goal").GetComponent<Collider>(), ground = GameObject.Find("Ground").GetComponent<Collider>();
-		//タグのないコライダーが入るとはずれる
-		run("offtrack 3");
-		triggers[0].SendMessage("OnTriggerEnter", goal);
-		triggers[3].SendMessage("OnTriggerEnter", ground);
-		run("wait 1");
-		Assert.False(shown("CanvasOffTheTrack"));
-		//どのコライダーが出てもはずれる
-		triggers[1].SendMessage("OnTriggerExit", goal);
-		triggers[0].SendMessage("OnTriggerEnter", ground);
+		//地面から出たトリガーははずれる
+		run("offtrack 3", "ontrack 1");
+		car.GetComponent<CheckOffTheTrack>()._triggers[3].SendMessage("OnTriggerEnter", GameObject.Find("Ground").GetComponent<Collider>());
 		run("wait 1");
 		Assert.False(shown("CanvasOffTheTrack"));
 		//トリガーがなければコースアウトしない

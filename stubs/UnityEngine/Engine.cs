@@ -148,7 +148,8 @@ namespace UnityEngine
 	public class Gyroscope
 	{
 		public bool enabled;
-		public Vector3 rotationRate;
+		//端末の向きで見た重力(単位はg)
+		public Vector3 gravity;
 	}
 
 	public static class Input
