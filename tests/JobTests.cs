@@ -227,8 +227,9 @@ public class JobTests : SceneTest
 		Assert.False(shown("CanvasOffTheTrack"));
 		//地面に触れたまま他のコライダーが出入りしてもはずれない
 		GameObject[] triggers = car.GetComponent<CheckOffTheTrack>()._triggers;
-		triggers[0].SendMessage("OnTriggerEnter", GameObject.Find("Goal").GetComponent<Collider>());
-		triggers[0].SendMessage("OnTriggerExit", GameObject.Find("Goal").GetComponent<Collider>());
+		Collider goal = GameObject.Find("Goal").GetComponent<Collider>();
+		triggers[0].SendMessage("OnTriggerEnter", goal);
+		triggers[0].SendMessage("OnTriggerExit", goal);
 		triggers[3].SendMessage("OnTriggerEnter", GameObject.Find("Ground").GetComponent<Collider>());
 		run("wait 1");
 		Assert.True(shown("CanvasOffTheTrack"));
