@@ -316,7 +316,7 @@ public class CarMain : MonoBehaviour {
 			{
 				// Over the gear's top speed, accel drops to 0. On the next frame addMortorTorque
 				// restarts it from _deltaAccel.
-				_accel = 0.0f;
+				_accel = MIN_ACCEL;
 			}
 			else if(_nowSpeed < 0)
 			{
@@ -467,7 +467,7 @@ public class CarMain : MonoBehaviour {
 	{
 		_pedalStatus = PedalStatus.Brake;
 		// Clearing accel here means the Brake case writes zero motor torque.
-		_accel = 0f;
+		_accel = MIN_ACCEL;
 	}
 	
 	//何も踏んでないとき
@@ -475,7 +475,7 @@ public class CarMain : MonoBehaviour {
 	{
 		_pedalStatus = PedalStatus.Neutral;
 		//_accelのリセットはエボ時とかにこっちが前のままだとで進む
-		_accel = 0f;
+		_accel = MIN_ACCEL;
 		//スピード早く落とす処理
 		if(Mathf.Abs(_nowSpeed) > 1f)
 		{
